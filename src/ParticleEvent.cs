@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Tags which kind of event a particle effect belongs to.
+/// </summary>
+public enum ParticleEvent
+{
+	None,
+	Attack,
+	UI
+}
