@@ -145,14 +145,14 @@ public class FreeCashPanel : MonoBehaviour
             if (RewardType == rewards.Cash)
             {
                 Constants.SetTotalCash(TimerReward);
-                if (FindObjectOfType<UIController>() != null)
+                if (FindObjectOfType<MainMenuUIController>() != null)
                 {
                 }
             }
             else if (RewardType == rewards.Gold)
             {
                 Constants.SetTotalCash(TimerReward);
-                if (FindObjectOfType<UIController>() != null)
+                if (FindObjectOfType<MainMenuUIController>() != null)
                 {
                 }
             }

@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Collections;
+
+public class CodePanel : MonoBehaviour {
+
+	public bool False_Code;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Collections;
+
+public class Moving_Pin : MonoBehaviour {
+
+	public bool False_Lock;
+}

@@ -1,0 +1,20 @@
+// Stand-in for UnityEngine.UI: the text, image fill and button state that the scripts set.
+namespace UnityEngine.UI
+{
+    public class Text : Behaviour
+    {
+        public string text = "";
+    }
+
+    public class Image : Behaviour
+    {
+        float fill = 1;
+        public Sprite sprite;
+        public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
+    }
+
+    public class Button : Behaviour
+    {
+        public bool interactable = true;
+    }
+}
