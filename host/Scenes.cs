@@ -61,7 +61,7 @@ public static class Scenes
         {
             var b = Btn("Level" + i, levels).gameObject;
             Obj("Highlight", b, false);
-            ls.stagesArray[i - 1] = Add<Image>(Obj("Lock" + i, b)).gameObject;
+            ls.stagesArray[i - 1] = Add<Image>(Obj("Lock" + i, b, false)).gameObject;
             ls.LevelsReward.Add(100 * i);
             ls.ShipsInLevel.Add(1 + i / 5);
             ls.HeliInLevel.Add(i / 8);
