@@ -188,6 +188,7 @@ public class GameplayTests : GameTest
         Assert.True(gc.ContinueBtns[2].activeSelf);
         var look = Get<MouseLooking_TC>("Main Camera");
         look.rotationX = 40;
+        Frames(1);
         gc.Continue();
         Assert.Equal(look.originalRotation, look.transform.localRotation);
         Assert.True(!gc.Lvl_Failed.activeSelf && gc.Gameplay_Panel.activeSelf && Time.timeScale == 1);
@@ -337,6 +338,8 @@ public class GameplayTests : GameTest
         Wait(1);
         Assert.True(Vector3.Distance(walker.transform.position, target) < distance);
         Assert.Equal(idle, guards[0].transform.position);
+        Wait(3);
+        Assert.True(walker.transform.position.x > target.x + 1);
         guards[0].SendMessage("Alert");
         Wait(1);
         Vector3 player = Obj("Player").transform.position;

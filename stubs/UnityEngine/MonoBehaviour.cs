@@ -51,11 +51,10 @@ namespace UnityEngine
         internal bool done;
         double resumeAt;
         int resumeFrame;
-        Coroutine waitFor;
 
         internal bool Ready
         {
-            get { return Engine.frame >= resumeFrame && Engine.time + 1e-6 >= resumeAt && (waitFor == null || waitFor.done); }
+            get { return Engine.frame >= resumeFrame && Engine.time + 1e-6 >= resumeAt; }
         }
 
         internal void Step()
@@ -66,7 +65,6 @@ namespace UnityEngine
             if (!more) { done = true; return; }
             resumeFrame = Engine.frame + 1;
             resumeAt = routine.Current is WaitForSeconds w ? Engine.time + w.seconds : 0;
-            waitFor = routine.Current as Coroutine;
         }
     }
 

@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         static float scale = 1;
         public static float deltaTime { get; internal set; }
-        public static float time { get { return (float)Engine.time; } }
         public static float timeScale { get { return scale; } set { scale = Math.Max(0, value); } }
     }
 
@@ -16,7 +15,6 @@ namespace UnityEngine
     {
         static readonly System.Random random = new System.Random();
         public static int Range(int min, int max) { return min >= max ? min : random.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
     }
 
     public static class Input
