@@ -12,7 +12,7 @@ namespace UnityEngine
         internal struct Pending { public MonoBehaviour owner; public string method; public double due; }
 
         static readonly Dictionary<int, KeyValuePair<string, Action>> scenes = new Dictionary<int, KeyValuePair<string, Action>>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Coroutine> routines = new List<Coroutine>();
         internal static readonly List<Pending> invokes = new List<Pending>();
@@ -146,7 +146,7 @@ namespace UnityEngine
 
         internal static MethodInfo Method(Type type, string name, int parameters)
         {
-            string key = type.FullName + "." + name + "/" + parameters;
+            var key = (type, name, parameters);
             MethodInfo found;
             if (methods.TryGetValue(key, out found)) return found;
             for (Type t = type; found == null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -158,7 +158,13 @@ namespace UnityEngine
         internal static void Call(MonoBehaviour mb, string method)
         {
             MethodInfo m = Method(mb.GetType(), method, 0);
-            if (m != null && Invoke(mb, m, null) is System.Collections.IEnumerator routine) mb.StartCoroutine(routine);
+            if (m != null) Call(mb, m, null);
+        }
+
+        /// <summary>Calls a script's method as Unity does for a message: a coroutine method is started.</summary>
+        internal static void Call(MonoBehaviour mb, MethodInfo m, object[] args)
+        {
+            if (Invoke(mb, m, args) is System.Collections.IEnumerator routine) mb.StartCoroutine(routine);
         }
 
         internal static object Invoke(MonoBehaviour mb, MethodInfo m, object[] args)

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.GameObject: components, active state, Find by name or tag, SendMessage.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -77,7 +76,7 @@ namespace UnityEngine
                     MethodInfo m = (value != null ? Engine.Method(mb.GetType(), methodName, 1) : null) ?? Engine.Method(mb.GetType(), methodName, 0);
                     if (m == null) continue;
                     received = true;
-                    if (Engine.Invoke(mb, m, m.GetParameters().Length == 1 ? new[] { value } : null) is IEnumerator routine) mb.StartCoroutine(routine);
+                    Engine.Call(mb, m, m.GetParameters().Length == 1 ? new[] { value } : null);
                 }
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
