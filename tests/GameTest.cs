@@ -45,6 +45,14 @@ public abstract class GameTest : IDisposable
 
     protected static void Wait(float seconds) { Frames((int)Math.Ceiling(seconds / 0.02f)); }
 
+    /// <summary>Play on the menu, then a mission: the level screen, as a player reaches it.</summary>
+    protected static void ShowLevels(int mission)
+    {
+        Get<MainMenuUIController>("MainMenu").ButtonClick("Play");
+        Get<MissionSelectionUI>("MissionSelection").MissionClicked(mission);
+        Frames(1);
+    }
+
     protected static GameObject Obj(string name) { return Engine.Objects.Last(o => o.name == name); }
 
     protected static T Get<T>(string name) { return Obj(name).GetComponent<T>(); }

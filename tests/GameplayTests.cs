@@ -8,8 +8,7 @@ public class GameplayTests : GameTest
 {
     static Game_Controller Play(int mission = 1, int level = 1)
     {
-        Get<MainMenuUIController>("MainMenu").ButtonClick("Play");
-        Get<MissionSelectionUI>("MissionSelection").MissionClicked(mission);
+        ShowLevels(mission);
         Get<LevelSelectionUI>("LevelSelection").LevelClicked(level);
         Get<LevelSelectionUI>("LevelSelection").startClicked();
         Frames(3);

@@ -21,8 +21,6 @@ public class MenuTests : GameTest
 
     static void ShowCash() { Menu.ButtonClick("FreeCash"); Frames(1); }
 
-    static void ShowLevels(int m) { Menu.ButtonClick("Play"); Get<MissionSelectionUI>("MissionSelection").MissionClicked(m); Frames(1); }
-
     [Fact]
     public void MenuStart()
     {
