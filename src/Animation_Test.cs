@@ -26,7 +26,7 @@ public class Animation_Test : MonoBehaviour {
 	public void StopStealth_Attack()
 	{
 		gameObject.transform.parent = null;
-		// Only the y quaternion component is kept, which drops pitch and roll after detaching.
-		gameObject.transform.rotation = new Quaternion (0, gameObject.transform.rotation.y, 0, 1);
+		// Only the y and w quaternion components are kept, which drops pitch and roll after detaching.
+		gameObject.transform.rotation = new Quaternion (0, gameObject.transform.rotation.y, 0, gameObject.transform.rotation.w);
 	}
 }

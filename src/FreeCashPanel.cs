@@ -129,7 +129,6 @@ public class FreeCashPanel : MonoBehaviour
     void GiveReward()
     {
         Constants.SetTotalCash(100);
-        Constants.SetTotalCash(100);
 
         Panels[2].TitleMsg.text = "Congratulations you have got 100 golds.";
     }
@@ -183,7 +182,7 @@ public class FreeCashPanel : MonoBehaviour
         // The game is opened for the first time
         if (!PlayerPrefs.HasKey("RewardTimer"))
         {
-            PlayerPrefs.SetFloat("RewardTimer", TimeInSecondsToRewardAfter);
+            PlayerPrefs.SetFloat("RewardTimer", 0);
             canCollectReward = true;
             rewardTime = 0;
             FreeCashTimeTxt.text = "Collect!\n" + TimerReward.ToString() + " " + RewardType;

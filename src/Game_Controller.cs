@@ -496,6 +496,9 @@ public class Game_Controller : MonoBehaviour {
     {
         Gameplay_Panel.SetActive(false);
 
+        // The level is won: its timers stop running.
+        this.enabled = false;
+
         StartCoroutine(Game_Complete_Anim());
 
         GC_Anim.SetActive(true);

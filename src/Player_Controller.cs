@@ -61,8 +61,7 @@ public class Player_Controller : MonoBehaviour {
 		}
 		PBC.Player_Anim.speed = 1;
 		float angle = move.Axis2Angle (true);
-		// Each release starts a new drain chain, so releasing twice while one still runs drains
-		// twice as fast.
+		// Each release starts a drain chain; the next push ends it.
 		StartCoroutine (Stop_StealthBar ());
 	}
 	IEnumerator Stop_StealthBar()
@@ -85,6 +84,7 @@ public class Player_Controller : MonoBehaviour {
 		// Gets the movement direction of the joystick, in degrees
 		float angle = move.Axis2Angle(true);
 		Move_Check = true;
+		StopAllCoroutines ();
 	}
 
 	void On_JoystickMove(MovingJoystick move)

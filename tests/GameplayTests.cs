@@ -133,6 +133,7 @@ public class GameplayTests : GameTest
     public void LevelComplete_ShowsResultsUnlocksNextLevelAndFreezesTime()
     {
         var gc = Play();
+        Wait(114);
         gc.Level_Complete();
         Assert.False(gc.Gameplay_Panel.activeSelf);
         Assert.True(gc.GC_Anim.activeSelf && Active("RateUsPopUp"));
@@ -140,7 +141,8 @@ public class GameplayTests : GameTest
         Assert.True(gc.Lvl_Completed.activeSelf);
         Assert.False(gc.GC_Anim.activeSelf || Obj("Player").activeSelf);
         Assert.Single(gc.GCA_Part, p => p.activeSelf);
-        Assert.Equal("8 Secs", gc.T.text);
+        Assert.Equal("114 Secs", gc.T.text);
+        Assert.False(gc.Lvl_Failed.activeSelf || Log.ToString().Contains("Failed"));
         Assert.InRange(int.Parse(gc.Acc.text.TrimEnd('%')), 70, 89);
         Assert.Equal("1_2", PlayerPrefs.GetString("unlockedMissions"));
         Assert.Equal(0, Time.timeScale);
@@ -436,5 +438,8 @@ public class GameplayTests : GameTest
         Assert.Null((object)attack.transform.parent);
         Assert.Equal(0, attack.transform.rotation.x);
         Assert.Equal(Quaternion.Euler(10, 40, 0).y, attack.transform.rotation.y, 4);
+        attack.transform.rotation = Quaternion.Euler(0, 90, 0);
+        attack.StopStealth_Attack();
+        Assert.Equal(1, (attack.transform.rotation * Vector3.forward).x, 3);
     }
 }

@@ -135,7 +135,7 @@ public class MenuTests : GameTest
         Free.VideoRewards();
         Assert.Contains("UnityAds_RewardedVideo(Cash, 100)", L);
         Chartboost.CompleteRewardedVideo(new CBLocation(), 100);
-        Assert.Equal(200, Cash);
+        Assert.Equal(100, Cash);
     }
 
     [Fact]
@@ -197,6 +197,10 @@ public class MenuTests : GameTest
     public void FreeCashRestart()
     {
         ShowCash();
+        Free.ClosePanel("MainPanel");
+        Load(0);
+        ShowCash();
+        Assert.StartsWith("Collect!", Text("FreeCashTimeText"));
         Free.CollectTimerReward();
         Free.ClosePanel("MainPanel");
         Load(0);
