@@ -37,8 +37,7 @@ public static class Constants  {
     
     public static int GetTotalCash()
     {
-        int cash = PlayerPrefs.GetInt("Cash", 0);
-        return cash;
+        return PlayerPrefs.GetInt("Cash", 0);
     }
 
     /// <summary>
@@ -46,11 +45,7 @@ public static class Constants  {
     /// </summary>
     public static void SetTotalCash(int newVal)
     {
-        int prev = GetTotalCash();
-
-        int temp = (prev + newVal);
-
-        PlayerPrefs.SetInt("Cash", temp);
+        PlayerPrefs.SetInt("Cash", GetTotalCash() + newVal);
     }
 
 

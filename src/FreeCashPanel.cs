@@ -193,8 +193,7 @@ public class FreeCashPanel : MonoBehaviour
             // "LastGameTime" holds DateTime.ToBinary() as decimal text. This branch assumes it
             // exists whenever "RewardTimer" does. A missing key here fails in Convert or
             // FromBinary.
-            long temp = Convert.ToInt64(PlayerPrefs.GetString("LastGameTime"));
-            DateTime oldDate = DateTime.FromBinary(temp);
+            DateTime oldDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("LastGameTime")));
             Difference = currentDate.Subtract(oldDate);
             // Stored remaining time minus real time away. Example: 600 s stored and 900 s away
             // gives -300, so the reward is collectable.

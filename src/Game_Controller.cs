@@ -104,10 +104,8 @@ public class Game_Controller : MonoBehaviour {
     /// </summary>
     void Start () {
 
-        bool t = true;
-
         // The touch-area overlay is shown only on the very first play, tracked by the "TA" pref.
-        if (PlayerPrefs.GetInt("TA", 0) == (int)0)
+        if (PlayerPrefs.GetInt("TA", 0) == 0)
         {
             TouchArea.SetActive(true);
 
@@ -167,13 +165,13 @@ public class Game_Controller : MonoBehaviour {
                     break;
             }
 
-            bool My_Bool = Levels[LevelNo].E_Pos[i].Walk;
+            bool Walk = Levels[LevelNo].E_Pos[i].Walk;
 
-            if (My_Bool == false)
+            if (Walk == false)
             {
                 E.GetComponent<Enemy_Behaviour>().StartState = Enemy_Behaviour.Enemy_StartState.Idle;
             }
-            else if (My_Bool == t)
+            else if (Walk == true)
             {
                 E.GetComponent<Enemy_Behaviour>().StartState = Enemy_Behaviour.Enemy_StartState.Walk2D;
 
@@ -190,7 +188,7 @@ public class Game_Controller : MonoBehaviour {
             // The first E_NotAlert spawned guards are flagged First_Enemy.
             if (i < Levels[LevelNo].E_NotAlert)
             {
-                E.GetComponent<Enemy_Behaviour>().First_Enemy = t;
+                E.GetComponent<Enemy_Behaviour>().First_Enemy = true;
             }
         }
        
@@ -675,8 +673,7 @@ public class Game_Controller : MonoBehaviour {
     {
         ContinueBtns[1].SetActive(false);
 
-        // A continue costs 500 cash. SetTotalCash appears to add the signed amount, as here with
-        // -500.
+        // A continue costs 500 cash. SetTotalCash adds the signed amount, as here with -500.
         if (Constants.GetTotalCash() >= 500) // If user has 500 cash
         {
             Constants.SetTotalCash(-500);
