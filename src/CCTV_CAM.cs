@@ -111,11 +111,10 @@ public class CCTV_CAM : MonoBehaviour {
 
 	IEnumerator Generate_Enemy()
 	{
-		GameObject Guard1;
-		Guard1 = Instantiate (Guard, S_Point.transform.position, Quaternion.identity) as GameObject;
+		GameObject Guard1 = Instantiate (Guard, S_Point.transform.position, Quaternion.identity) as GameObject;
 		Guard1.GetComponent<Enemy_Behaviour>().EnemyType = EnemyCommonBehaviour.State.Knife_Or_Rod;
 		Guard1.GetComponent<Enemy_Behaviour>().StartCoroutine("Alert_Me");
-		Guard1.gameObject.name = "PatrolOfficer";
+		Guard1.name = "PatrolOfficer";
 		N++;
 		yield return new WaitForSeconds(2f);
 	}

@@ -91,10 +91,10 @@ public class LevelSelectionUI : MonoBehaviour {
 		// Clear every highlight first so only the chosen level's highlight stays on.
 		for(int i=0;i<stagesArray.Length;i++)
 		{
-			stagesArray [i].gameObject.transform.parent.transform.GetChild (0).transform.gameObject.SetActive (false);
+			stagesArray [i].transform.parent.GetChild (0).gameObject.SetActive (false);
 
 		}
-		stagesArray [lvlNumb - 1].gameObject.transform.parent.transform.GetChild (0).transform.gameObject.SetActive (true);
+		stagesArray [lvlNumb - 1].transform.parent.GetChild (0).gameObject.SetActive (true);
 
         RewardPanel.SetActive(true);
         RewardText.text = "" + LevelsReward[lvlNumb -1];
@@ -133,10 +133,10 @@ public class LevelSelectionUI : MonoBehaviour {
         // SelectedLevel 0 means nothing was chosen, which also avoids index -1.
         if (k != 0)
         {
-            stagesArray[Singleton<GameController>.Instance.SelectedLevel - 1].gameObject.transform.parent.transform.GetChild(0).transform.gameObject.SetActive(false);
+            stagesArray[Singleton<GameController>.Instance.SelectedLevel - 1].transform.parent.GetChild(0).gameObject.SetActive(false);
             for (int i = 0; i < stagesArray.Length; i++)
             {
-                stagesArray[i].gameObject.transform.parent.transform.GetChild(0).transform.gameObject.SetActive(false);
+                stagesArray[i].transform.parent.GetChild(0).gameObject.SetActive(false);
             }
         }
          

@@ -70,10 +70,10 @@ public class Player_Controller : MonoBehaviour {
 		// second.
 		yield return new WaitForSeconds (0.025f);
 		PBC.Move_val -= 0.1f;
-		StealthBar.GetComponent<Image> ().fillAmount -= 0.1f;
+		StealthBar.fillAmount -= 0.1f;
 		// The chain only stops on an exact zero; Unity clamps fillAmount to 0..1, so repeated
 		// subtraction lands on 0.
-		if (StealthBar.GetComponent<Image> ().fillAmount != 0) {
+		if (StealthBar.fillAmount != 0) {
 			StartCoroutine (Stop_StealthBar ());
 		}else{
 			StopCoroutine (Stop_StealthBar ());
@@ -93,19 +93,19 @@ public class Player_Controller : MonoBehaviour {
 		// This gets called every frame that the joystick is being moved.
 		if (Move_Check) {
 			angle = move.Axis2Angle (true);
-			Vector3 angle1 = Cam.transform.eulerAngles;
+			Vector3 Cam_Angles = Cam.transform.eulerAngles;
 
 			// Makes the stick direction relative to the camera's yaw, so pushing up moves away
 			// from the camera.
-			angle = angle1.y - angle;
-			Vector3 angle2 = transform.localEulerAngles;
+			angle = Cam_Angles.y - angle;
+			Vector3 Player_Angles = transform.localEulerAngles;
 
 			// Turns at most 15 degrees per move event, which smooths sudden stick flips.
-			angle = Mathf.MoveTowardsAngle (angle2.y, angle, 15);
+			angle = Mathf.MoveTowardsAngle (Player_Angles.y, angle, 15);
 			transform.rotation = Quaternion.Euler (new Vector3 (0, angle, 0));
 			val = move.joystickValue.magnitude;
 			PBC.Move_val = val;
-			StealthBar.GetComponent<Image> ().fillAmount = val;
+			StealthBar.fillAmount = val;
 			if (!PBC.Btn_PressedChk) {
 				PBC.Weapon_Disactive ();
 				if (move.joystickName == "Joy_Controller") {
